@@ -1,4 +1,3 @@
-using SPACE_HEROES;
 using System;
 using System.Collections.Generic;
 
@@ -678,9 +677,9 @@ namespace RENSARIA
 				{
 					int base_po_num = MyPointList[i];
 					PointThink base_po = GAMEGLOBAL.PoThinkList[base_po_num];
-					// Only ALLY neighbours are looked at, so NextPointNum[j] here is taken to be a
+					// Only MY (same-faction) neighbours are looked at, so NextPointNum[j] here is taken to be a
 					// real point and never -1.
-					if (GAMEGLOBAL.PoThinkList[base_po_num].NextArea_Relation[j] == THINK_RELATION.ALLY)
+					if (GAMEGLOBAL.PoThinkList[base_po_num].NextArea_Relation[j] == THINK_RELATION.MY)
 					{
 						int tar_po_num = GAMEGLOBAL.MapPointDataList[base_po_num].NextPointNum[j];
 						PointThink tar_po = GAMEGLOBAL.PoThinkList[tar_po_num];
@@ -765,7 +764,7 @@ namespace RENSARIA
 					MapYajirusiParam yajirushi_param = GAMEGLOBAL.MapPointDataList[base_po_num].GetTargetYajirushi(tar_po_num);
 					// Always true, because one relation can't equal both values at once. Every non
 					// -1 neighbour is examined and the faction test below does the real filtering.
-					if (GAMEGLOBAL.PoThinkList[base_po_num].NextArea_Relation[j] != THINK_RELATION.ALLY ||
+					if (GAMEGLOBAL.PoThinkList[base_po_num].NextArea_Relation[j] != THINK_RELATION.MY ||
 						GAMEGLOBAL.PoThinkList[base_po_num].NextArea_Relation[j] != THINK_RELATION.NOUSE)
 					{
 						int enemy_seiryoku = GAMEGLOBAL.MapPointDataList[tar_po_num].CurSeiryoku;
@@ -1079,7 +1078,7 @@ namespace RENSARIA
         public bool IsKoudouOK(int s_num,int need_koudou)
         {
             // s_num is unused; the check always reads this faction's Koudou.
-            int koudou_now = GAMEGLOBAL.SeiryokuDataList[CL14DNum].Koudou;
+            float koudou_now = GAMEGLOBAL.SeiryokuDataList[CL14DNum].Koudou;
             if(koudou_now >= need_koudou)
             {
                 return true;

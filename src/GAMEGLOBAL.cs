@@ -238,14 +238,14 @@ namespace RENSARIA
                 // slot.
                 for (int b = 0; b < 5; ++b)
                 {
-                    int kyoten = CL14D.GetInt(FORMAT.SEIRYOKU, ScenarioNum, DSEIRYOKU.ID_KYOTEN_1 + b, a);
+                    int kyoten = CL14D.GetInt(FORMAT.SEIRYOKU, ScenarioNum, DSEIRYOKU.AREA1 + b, a);
                     if (kyoten != -1)
                     {
                         MapPointDataList[kyoten].CurSeiryoku = a;
-                        // Troop and supply columns are interleaved, so slot b reads HEIRYOKU_1 +
-                        // 2b and BUSSI_1 + 2b.
-                        MapPointDataList[kyoten].Heiryoku = CL14D.GetInt(FORMAT.SEIRYOKU, ScenarioNum, DSEIRYOKU.HEIRYOKU_1 + b * 2, a);
-                        MapPointDataList[kyoten].Bussi = CL14D.GetInt(FORMAT.SEIRYOKU, ScenarioNum, DSEIRYOKU.BUSSI_1 + b * 2, a);
+                        // Troop and supply columns are interleaved, so slot b reads HP_AREA1 +
+                        // 2b and BUSSI_AREA1 + 2b.
+                        MapPointDataList[kyoten].Heiryoku = CL14D.GetInt(FORMAT.SEIRYOKU, ScenarioNum, DSEIRYOKU.HP_AREA1 + b * 2, a);
+                        MapPointDataList[kyoten].Bussi = CL14D.GetInt(FORMAT.SEIRYOKU, ScenarioNum, DSEIRYOKU.BUSSI_AREA1 + b * 2, a);
                         MapPointDataList[kyoten].Diffence = 100;
                         SeiryokuDataList[a].NumMapPoint++;
                     }

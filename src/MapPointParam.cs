@@ -79,7 +79,7 @@ namespace RENSARIA
             //nextpointnumの確保
             NextPointNum = new int[CL14C.MAX_NEXT_AREA];
             // A neighbour entry of -1 means no neighbour. GetRinsetuPoint skips these.
-            for (int i = 0; i < NextPointNum.Length; i++) { NextPointNum[i] = CL14D.GetInt(FORMAT.KYOTEN, 0, (DKYOTEN)((int)DKYOTEN.NEXT_AREA + i), DataNum); }
+            for (int i = 0; i < NextPointNum.Length; i++) { NextPointNum[i] = CL14D.GetInt(FORMAT.KYOTEN, 0, (DKYOTEN)((int)DKYOTEN.RINSETSU1 + i), DataNum); }
 
             //YajirusiNextPoint_Refの確保
             YajirusiNextPoint_Ref = new MapYajirusiParam[CL14C.MAX_NEXT_AREA];

@@ -592,7 +592,7 @@ namespace RENSARIA
 
                 for (int i = 0; i < yajis.Count; i++)
                 {
-                    CL14G.DebugMesTask.DrawPinPoint( mapmove_x + yajis[i].MapPoint.X - 8, mapmove_y + yajis[i].MapPoint.Y - 32, i.ToString() );
+                    CL14G.DebugMesTask.DrawPinPoint( mapmove_x + yajis[i].MapPoint.X - 8, mapmove_y + yajis[i].MapPoint.Y - 32, i.ToString(), 0 );
                 }
             }
         }

@@ -111,7 +111,7 @@ namespace RENSARIA
             PanelTurnGage = new Dd_LIB.DdGage(3, 1, 0, 0, 163, 12, 100);
             PanelTurnGage.SetTexUV(0, 641, 1024 + 224, 16, 16);
 
-            // Index 0 holds attack order names and index 1 all other order types, with 15 names
+            // Index 0 holds stronghold (NAISEI) order names and index 1 arrow order names, with 15 names
             // each, selected by the order's CL14Num.
             PanelOrderNameTex = new Dd_LIB.Tex2D[2];
             for (int i = 0; i < 2; i++)
@@ -393,7 +393,7 @@ namespace RENSARIA
 
                 //命令名を描画.
                 int pen_tex_num;
-                if (param.Type == OrderPanelParam.PANEL_TYPE.ATTACK)
+                if (param.Type == OrderPanelParam.PANEL_TYPE.NAISEI)
                 {
                     pen_tex_num = 0;
                 }
@@ -428,7 +428,7 @@ namespace RENSARIA
 
                 //命令名を描画.
                 int pen_tex_num;
-                if (param.Type == OrderPanelParam.PANEL_TYPE.ATTACK)
+                if (param.Type == OrderPanelParam.PANEL_TYPE.NAISEI)
                 {
                     pen_tex_num = 0;
                 }

@@ -224,8 +224,8 @@ namespace RENSARIA
                 }
             }
 
-            //クリックでキャンセル
-            if (GV.P_Input.GetButtonData(BUTTONDATA.MOUSE_CLICK_L) == BUTTONSTATUS.ON_CLICK)
+            //右クリックでキャンセル
+            if (GV.P_Input.GetButtonData(BUTTONDATA.RIGHT) == BUTTONSTATUS.PUSH_NOW)
             {
                 EndInterface();
             }

@@ -268,7 +268,7 @@ namespace RENSARIA
 				CL14G.LastWindowCtr.SetMode (true);
 			}
 			else
-			if (GAMEGLOBAL.SeiryokuDataList [GAMEGLOBAL.PlayerSeiryoku].NumMapPoint == 0) {
+			if (GAMEGLOBAL.SeiryokuDataList [GAMEGLOBAL.PlayerSeiryoku].NumMapPoint == 0 && CL14G.LastWindowCtr.IsCurDrawing () == false) {
 				CL14G.LastWindowCtr.SetMode (false);
 			}
 

@@ -46,10 +46,15 @@ namespace RENSARIA.Tests
             Main.Frame(Delta, mouse, new KeyboardState());
         }
 
-        public void MoveTo(int x, int y)
+        public void MoveTo(int x, int y, bool left = false, bool right = false)
         {
             Cursor = new Point(x, y);
-            Frame();
+            Frame(left, right);
+        }
+
+        public void MoveTo(Point p)
+        {
+            MoveTo(p.X, p.Y);
         }
 
         public void Click(int x, int y)
@@ -165,7 +170,7 @@ namespace RENSARIA.Tests
             Click(SidePanel(slot));
             WaitFor(() => CL14G.PanelSet_Interface.IsDrawing());
             Wait(0.5f);
-            MoveTo(PickerPanel(panel).X, PickerPanel(panel).Y);
+            MoveTo(PickerPanel(panel));
             Frame(left: true);
             Frame();
             WaitFor(() => !CL14G.PanelSet_Interface.IsDrawing());

@@ -154,10 +154,17 @@ namespace RENSARIA.Tests
             Wait(0.5f);
         }
 
-        /// <summary>A new game as the owner of the given stronghold, running in SLG_MAIN.</summary>
-        public void StartGame(int stronghold = 0)
+        /// <summary>
+        /// A new game as the owner of the given stronghold, running in SLG_MAIN, after the given
+        /// clicks on the setup screen.
+        /// </summary>
+        public void StartGame(int stronghold = 0, params Point[] setup_clicks)
         {
             ToSetupScreen();
+            foreach (Point p in setup_clicks)
+            {
+                Click(p);
+            }
             ChooseFaction(stronghold);
             Click(SetupButton(1));
             WaitFor(() => CL14G.SLGTaskForRef.FuncNumber == 3);

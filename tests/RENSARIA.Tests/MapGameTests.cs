@@ -28,12 +28,7 @@ namespace RENSARIA.Tests
         public void SpeedButtonsStayWithinTheLevelsBounds()
         {
             GameDriver game = new GameDriver();
-            game.ToSetupScreen();
-            game.Click(GameDriver.LevelButton(4));
-            game.ChooseFaction(0);
-            game.Click(GameDriver.SetupButton(1));
-            game.WaitFor(() => CL14G.SLGTaskForRef.FuncNumber == 3);
-            game.Wait(1);
+            game.StartGame(0, GameDriver.LevelButton(4));
             Assert.Equal(2, GAMEGLOBAL.GameSpeed);
             game.Click(1138, 456);
             Assert.Equal(2, GAMEGLOBAL.GameSpeed);

@@ -17,12 +17,7 @@ namespace RENSARIA.Tests
         public void VictoryShowsTheResultWindowThenTheEndingThenTheTitle()
         {
             GameDriver game = new GameDriver();
-            game.ToSetupScreen();
-            game.Click(GameDriver.ConditionButton(1));
-            game.ChooseFaction(0);
-            game.Click(GameDriver.SetupButton(1));
-            game.WaitFor(() => CL14G.SLGTaskForRef.FuncNumber == 3);
-            game.Wait(1);
+            game.StartGame(0, GameDriver.ConditionButton(1));
             Assert.False(CL14G.LastWindowCtr.IsCurDrawing());
 
             // A quarter of the map is three strongholds; the player takes a third.

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Dd_LIB;
 using Xunit;
@@ -17,12 +18,22 @@ namespace RENSARIA.Tests
         }
 
         [Fact]
-        public void ThirdButtonEndsTheProgram()
+        public void ThirdButtonEndsTheProgramWhichTearsDownCleanly()
         {
             GameDriver game = new GameDriver();
             game.ToTitleMenu();
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
             game.Click(GameDriver.TitleButton(2));
+            Console.SetOut(console);
+            Assert.Contains("data/sound/cursor7.wav", output.ToString());
             game.WaitFor(() => GV.G_Main.IsEnd);
+
+            // As Program.Main does once the window has closed.
+            GAMEGLOBAL.End();
+            CL14G.End();
+            game.Main.End();
         }
 
         [Fact]

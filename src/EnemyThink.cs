@@ -677,8 +677,8 @@ namespace RENSARIA
 				{
 					int base_po_num = MyPointList[i];
 					PointThink base_po = GAMEGLOBAL.PoThinkList[base_po_num];
-					// Only MY (same-faction) neighbours are looked at, so NextPointNum[j] here is taken to be a
-					// real point and never -1.
+					// Only MY (same-faction) neighbours are looked at, so NextPointNum[j] here is taken
+					// to be a real point and never -1.
 					if (GAMEGLOBAL.PoThinkList[base_po_num].NextArea_Relation[j] == THINK_RELATION.MY)
 					{
 						int tar_po_num = GAMEGLOBAL.MapPointDataList[base_po_num].NextPointNum[j];

@@ -287,8 +287,8 @@ namespace RENSARIA
 				{
 					CL14C.STATUS_ACTION status_ACTION = (CL14C.STATUS_ACTION)cl14num;
 					// The unsigned subtraction is a range test: true for the two actions starting
-					// at IDU (troop move and supply move). Toward the player's own point, only RYUUTUU and those two are
-					// allowed. Toward any other owner, they are refused.
+					// at IDU (troop move and supply move). Toward the player's own point, only
+					// RYUUTUU and those two are allowed. Toward any other owner, they are refused.
 					if (status_ACTION != CL14C.STATUS_ACTION.RYUUTUU && (uint)(status_ACTION - CL14C.STATUS_ACTION.IDU) > 1u)
 					{
 						return false;

@@ -111,8 +111,8 @@ namespace RENSARIA
             PanelTurnGage = new Dd_LIB.DdGage(3, 1, 0, 0, 163, 12, 100);
             PanelTurnGage.SetTexUV(0, 641, 1024 + 224, 16, 16);
 
-            // Index 0 holds stronghold (NAISEI) order names and index 1 arrow order names, with 15 names
-            // each, selected by the order's CL14Num.
+            // Index 0 holds stronghold (NAISEI) order names and index 1 arrow (ACTION) order names,
+            // with 15 names each, selected by the order's CL14Num.
             PanelOrderNameTex = new Dd_LIB.Tex2D[2];
             for (int i = 0; i < 2; i++)
             {

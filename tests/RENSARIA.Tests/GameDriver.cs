@@ -22,14 +22,14 @@ namespace RENSARIA.Tests
         public DdMain Main;
         private Point Cursor;
 
-        public GameDriver()
+        /// <summary>Starts the program; keep_saves keeps the save slots of an earlier start.</summary>
+        public GameDriver(bool keep_saves = false)
         {
             GV.ContentUseType = GV.CONTENT_USE_TYPE.FOLDER;
             InitTask initTask = new InitTask();
             CL14G.Init(CL14G.PROGMODE.WINDOW, 4);
             CL14D.ShowEditor(false);
-            // Every test starts with empty save slots.
-            if (Directory.Exists("data/save"))
+            if (!keep_saves && Directory.Exists("data/save"))
             {
                 Directory.Delete("data/save", true);
             }

@@ -72,13 +72,12 @@ namespace RENSARIA.Tests
             int player = GAMEGLOBAL.PlayerSeiryoku;
             int[] saved_troops = SaveToSlot(game, 0);
 
-            GAMEGLOBAL.MapPointDataList[3].Heiryoku = 1;
-            OpenOptionWindow(game);
-            game.Click(GameDriver.OptionWindowButton(2));
+            // The program is started again.
+            game = new GameDriver(keep_saves: true);
             OpenLoadFromTitle(game);
             game.Click(GameDriver.DataSlot(5));
             game.ToTitleMenu();
-            Assert.Equal(1, GAMEGLOBAL.MapPointDataList[3].Heiryoku);
+            Assert.Equal(CL14C.SEIRYOKUNUM_NO, GAMEGLOBAL.PlayerSeiryoku);
 
             OpenLoadFromTitle(game);
             game.Click(GameDriver.DataSlot(0));

@@ -1,5 +1,6 @@
 // Stand-in for the maker's game library (Dd_LIB): buttons and gauges. Hit tests and values work
-// for real; drawing is a plain stand-in that draws nothing.
+// for real; drawing is a plain stand-in: the art is missing, so a button draws its hit rectangle
+// and a gauge its bar as blank placeholders.
 using Microsoft.Xna.Framework;
 
 namespace Dd_LIB
@@ -74,14 +75,16 @@ namespace Dd_LIB
             return CurStatus;
         }
 
+        public ButtonStatus GetButtonStatusAndDraw()
+        {
+            return GetButtonStatusAndDraw(X, Y, 255);
+        }
+
+        /// <summary>Draws the hit rectangle and gives the status from the cursor and the left button.</summary>
         public ButtonStatus GetButtonStatusAndDraw(int x, int y, float alpha)
         {
             ChangePosition(x, y);
-            return GetButtonStatusAndDraw();
-        }
-
-        public ButtonStatus GetButtonStatusAndDraw()
-        {
+            DdPlaceholders.Add(X, Y, Width, Height, alpha);
             if (CurStatus == ButtonStatus.NO_USE)
             {
                 return CurStatus;
@@ -110,6 +113,7 @@ namespace Dd_LIB
 
         public void OnlyDraw()
         {
+            DdPlaceholders.Add(X, Y, Width, Height, 255);
         }
 
         public void End()
@@ -126,6 +130,7 @@ namespace Dd_LIB
         private int Height;
         private float Value;
         private float MaxValue;
+        private int Alpha = 255;
 
         public DdGage(int texnum, int vertexnum, int x, int y, int width, int height, float maxvalue)
         {
@@ -152,12 +157,14 @@ namespace Dd_LIB
 
         public void SetAlpha(int alpha)
         {
+            Alpha = alpha;
         }
 
         public void Draw(int x, int y)
         {
             X = x;
             Y = y;
+            DdPlaceholders.Add(X, Y, Width, Height, Alpha);
         }
 
         public void Draw(int x, int y, float value)

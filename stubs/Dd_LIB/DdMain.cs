@@ -1,9 +1,11 @@
 // Stand-in for the maker's game library (Dd_LIB): the main object and its global access points.
-// The loop, timer, input and tasks run for real on MonoGame; the draw step only clears the window
-// with the clear colour, since the textures named by the game are not in the repository.
+// The loop, timer, input and tasks run for real on MonoGame. The textures named by the game are not
+// in the repository, so the draw step clears the window with the clear colour and draws the blank
+// placeholder rectangles that the last frame collected.
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 
 namespace Dd_LIB
@@ -53,11 +55,13 @@ namespace Dd_LIB
         }
 
         /// <summary>
-        /// One frame of the game: the timer, then the input, then one pass of the task manager.
-        /// The window calls this every update; tests call it with the states they build.
+        /// One frame of the game: the timer, then the input, then one pass of the task manager, which
+        /// collects the frame's placeholders afresh. The window calls this every update; tests call
+        /// it with the states they build.
         /// </summary>
         public void Frame(float deltatime, MouseState mouse, KeyboardState keyboard)
         {
+            DdPlaceholders.Rects.Clear();
             GV.P_Timer.Update(deltatime);
             GV.P_Input.Update(mouse, keyboard);
             TaskManager.Run();
@@ -83,7 +87,12 @@ namespace Dd_LIB
 
         private class DdGame : Game
         {
+            private static readonly Color PlaceholderFill = new Color(224, 224, 224);
+            private static readonly Color PlaceholderEdge = new Color(96, 96, 96);
+
             private DdMain Main;
+            private SpriteBatch Batch;
+            private Texture2D WhitePixel;
 
             public DdGame(DdMain main)
             {
@@ -100,6 +109,13 @@ namespace Dd_LIB
                 base.Initialize();
             }
 
+            protected override void LoadContent()
+            {
+                Batch = new SpriteBatch(GraphicsDevice);
+                WhitePixel = new Texture2D(GraphicsDevice, 1, 1);
+                WhitePixel.SetData(new[] { Color.White });
+            }
+
             protected override void Update(GameTime gameTime)
             {
                 Main.Frame((float)gameTime.ElapsedGameTime.TotalSeconds, Mouse.GetState(), Keyboard.GetState());
@@ -113,6 +129,18 @@ namespace Dd_LIB
             protected override void Draw(GameTime gameTime)
             {
                 GraphicsDevice.Clear(Main.ClearColor);
+                Batch.Begin();
+                foreach ((Rectangle rect, float alpha) in DdPlaceholders.Rects)
+                {
+                    // A light fill with a 1-pixel darker edge, at the call's alpha.
+                    float a = alpha / 255;
+                    Batch.Draw(WhitePixel, new Rectangle(rect.X + 1, rect.Y + 1, rect.Width - 2, rect.Height - 2), PlaceholderFill * a);
+                    Batch.Draw(WhitePixel, new Rectangle(rect.X, rect.Y, rect.Width, 1), PlaceholderEdge * a);
+                    Batch.Draw(WhitePixel, new Rectangle(rect.X, rect.Bottom - 1, rect.Width, 1), PlaceholderEdge * a);
+                    Batch.Draw(WhitePixel, new Rectangle(rect.X, rect.Y + 1, 1, rect.Height - 2), PlaceholderEdge * a);
+                    Batch.Draw(WhitePixel, new Rectangle(rect.Right - 1, rect.Y + 1, 1, rect.Height - 2), PlaceholderEdge * a);
+                }
+                Batch.End();
                 base.Draw(gameTime);
             }
         }

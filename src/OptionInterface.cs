@@ -225,7 +225,8 @@ namespace RENSARIA
             }
 
             //右クリックでキャンセル
-            if (GV.P_Input.GetButtonData(BUTTONDATA.RIGHT) == BUTTONSTATUS.PUSH_NOW)
+            // Not once a MOVE_TO_* fade has started, so that the chosen save, load or title is kept.
+            if ((CurMode == MODE.FADEIN || CurMode == MODE.NORMAL) && GV.P_Input.GetButtonData(BUTTONDATA.RIGHT) == BUTTONSTATUS.PUSH_NOW)
             {
                 EndInterface();
             }

@@ -45,6 +45,8 @@ namespace RENSARIA.Tests
 
             OpenOptionWindow(game);
             game.Click(GameDriver.OptionWindowButton(2));
+            // A right click during the fade keeps the chosen way out.
+            game.RightClick();
             game.ToTitleMenu();
             Assert.Equal(0, CL14G.SLGTaskForRef.FuncNumber);
         }

@@ -1165,7 +1165,7 @@ namespace RENSARIA
 			//守備DAMAGE
 			int diff_damage = (int)(2.0f
 				                * def_rate
-				                * (heiryoku_set / heiryoku_tar)
+				                * (heiryoku_set / (heiryoku_tar == 0 ? 1 : heiryoku_tar))
 				                * gijyutu_pow
 				                * def_rate
 				                * def_rate_target

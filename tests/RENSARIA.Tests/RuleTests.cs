@@ -56,6 +56,17 @@ namespace RENSARIA.Tests
         }
 
         [Fact]
+        public void BattleCountsADefenderWithNoTroopsAsOne()
+        {
+            Points[1].Heiryoku = 10;
+            Points[2].Heiryoku = 0;
+            Slg.CalcBattle(Points[1], Points[2], Invasion(1, 2, CL14C.STATUS_ACTION.SHINKOU));
+            // Defence damage: 2 x 1.0 x 10/1 x 1.22 = 24; the stronghold then passes to the attacker.
+            Assert.Equal(24, Points[2].B_Results[^1].Diffence_Damage);
+            Assert.Equal(0, Points[2].CurSeiryoku);
+        }
+
+        [Fact]
         public void CounterPanelDecidesTheDefenceAndABrokenDefenceReturnsToTheStandingPanel()
         {
             MapPointParam from = Points[1];

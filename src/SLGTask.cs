@@ -1167,7 +1167,6 @@ namespace RENSARIA
 				                * def_rate
 				                * (heiryoku_set / (heiryoku_tar == 0 ? 1 : heiryoku_tar))
 				                * gijyutu_pow
-				                * def_rate
 				                * def_rate_target
 				                * yuki_rate);
 

@@ -181,9 +181,17 @@ namespace RENSARIA
 				else if (CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.IS_BATTLE_ACTION, this.CurCursoledPanelNum) == 1)
 				{
 					text = "攻撃力:" + CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.ENEMY_DAMAGE, this.CurCursoledPanelNum) + "\n";
-					// Unlike the map branch, a MY_DAMAGE of 0 here throws DivideByZeroException.
-					// For example, 50/5 shows 10.
-					int int4 = 50 / CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.MY_DAMAGE, this.CurCursoledPanelNum);
+					// As in the map branch, a MY_DAMAGE of 0 is shown as 100. For example, 50/5
+					// shows 10.
+					int int4 = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.MY_DAMAGE, this.CurCursoledPanelNum);
+					if (int4 != 0)
+					{
+						int4 = 50 / int4;
+					}
+					else
+					{
+						int4 = 100;
+					}
 					text = text + "防御力:" + int4.ToString() + "\n";
 					int int5 = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.DIFFENCE_DAMAGE, this.CurCursoledPanelNum);
 					// Negative DIFFENCE_DAMAGE is shown as 0.

@@ -91,8 +91,8 @@ namespace RENSARIA
                     GAMEGLOBAL.CurCursoledArea = i;
 
                     // This acts on button release, so one click selects once rather than on every
-                    // held frame.
-                    if (GV.P_Input.GetButtonData( BUTTONDATA.A_LEFT ) == BUTTONSTATUS.RELEASE && iscanselect)
+                    // held frame. A stronghold with no owner (-1) gives no faction to choose.
+                    if (GV.P_Input.GetButtonData( BUTTONDATA.A_LEFT ) == BUTTONSTATUS.RELEASE && iscanselect && GAMEGLOBAL.MapPointDataList[i].CurSeiryoku != -1)
                     {
                         CL14G.SoundCtr.Play_SLGSound( CL14SoundController.SOUNDTYPE_SLG.POINT_SELECT );
 

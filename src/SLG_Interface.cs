@@ -273,9 +273,8 @@ namespace RENSARIA
 
             //命令パネルの描画.
             bool this_area_is_playerseiryoku = false;
-            // CurSelectedArea is used as an index here with no check for -1, so a territory must
-            // be selected by the time this runs.
-            if (GAMEGLOBAL.CurSeiryoku == GAMEGLOBAL.MapPointDataList[GAMEGLOBAL.CurSelectedArea].CurSeiryoku)
+            // Ownership is checked on the territory that the panels are shown for.
+            if (GAMEGLOBAL.CurSeiryoku == target_point.CurSeiryoku)
             {
                 this_area_is_playerseiryoku = true;
             }

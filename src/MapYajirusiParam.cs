@@ -265,7 +265,7 @@ namespace RENSARIA
             {
                 if (PanelParams[i].Type != OrderPanelParam.PANEL_TYPE.NO) 
                 {
-                    int check_type = CL14D.GetInt(FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.FRONT_TEX, PanelParams[i].CL14Num);
+                    int check_type = CL14D.GetInt(FORMAT.STATUS, (int)PanelParams[i].Type, DSTATUS.FRONT_TEX, PanelParams[i].CL14Num);
 
                     switch (check_type)
                     {

@@ -276,6 +276,7 @@ namespace RENSARIA
             DataSelectTaskForRef.End();
             SLGTaskForRef.End();
             OpeningTaskForRef.End();
+            EndingTaskForRef.End();
             TitleTaskForRef.End();
             DamageDrawCont.End();
             MapBackLightCont.End();

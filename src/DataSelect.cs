@@ -286,6 +286,7 @@ namespace RENSARIA
 				this.DataNumSuujiTex.End();
 			}
 			DdFunc.End(this.DataContentText);
+			DdFunc.End(this.DataSelectButton);
 			DdFunc.End(this.BackButton);
 			DdFunc.End(this.BackTex);
 			DdFunc.End(this.BackObiTex);

@@ -26,7 +26,7 @@ namespace RENSARIA
 		{
 			// When nothing is selected or hovered, the pulse resets, so the next highlight starts
 			// from its dimmest point.
-			if (GAMEGLOBAL.CurSelectedArea == -1 && GAMEGLOBAL.CurSelectedYajirusi == -1 && GAMEGLOBAL.CurCursoledArea == -1)
+			if (GAMEGLOBAL.CurSelectedArea == -1 && GAMEGLOBAL.CurSelectedYajirusi == -1 && GAMEGLOBAL.CurCursoledArea == -1 && GAMEGLOBAL.CurCursoledYajirusi == -1)
 			{
 				this.Timer1 = 0f;
 				this.Timer2 = false;

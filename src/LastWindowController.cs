@@ -173,15 +173,15 @@ namespace RENSARIA
 				num2 = 31;
 				num3 -= 11;
 			}
-			// The 150 backdrop is drawn every frame regardless of Alpha_Back; victory uses white
-			// and defeat uses black.
+			// The backdrop follows Alpha_Back, which holds at 150 once the dark fade ends; victory
+			// uses white and defeat uses black.
 			if (this.IsEnding)
 			{
-				CL14G.FadeInOutCtr.DrawDirect(FadeInout.COLOR.WHITE, 150f);
+				CL14G.FadeInOutCtr.DrawDirect(FadeInout.COLOR.WHITE, this.Alpha_Back);
 			}
 			else
 			{
-				CL14G.FadeInOutCtr.DrawDirect(FadeInout.COLOR.BLACK, 150f);
+				CL14G.FadeInOutCtr.DrawDirect(FadeInout.COLOR.BLACK, this.Alpha_Back);
 			}
 			this.BackTex.Draw(x, y, this.Alpha);
 			this.TitleTextTex.ChangeUseVertexNum(num4);

@@ -408,7 +408,6 @@ namespace RENSARIA
                 //命令パネルを描画し、押されたらtrueを返す.
                 if (PanelButton[p_num].GetButtonStatusAndDraw(status_x, status_y, 255f) == Dd_LIB.DdButton.ButtonStatus.PUSH && canclick && isplayer_object)
                 {
-                    CL14G.SoundCtr.Play_SystemSound(CL14SoundController.SOUNDTYPE_SYSTEM.NORMAL_BUTTON_PUSH);
                     destroy_flag = true;
                 }
 

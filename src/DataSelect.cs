@@ -19,15 +19,15 @@ namespace RENSARIA
 			};
 			// Four backdrop tiles cover 1280x768: a 1024 and a 256 wide column over a 512 and a
 			// 256 tall row.
-			int num = 0;
+			int base_y = 0;
 			this.BackTex = new Tex2D[4];
-			this.BackTex[0] = new Tex2D(2, 1, 0, num, 1024, 512);
+			this.BackTex[0] = new Tex2D(2, 1, 0, base_y, 1024, 512);
 			this.BackTex[0].SetTexUV(0, 0, 0, 1024, 512);
-			this.BackTex[1] = new Tex2D(2, 1, 1024, num, 256, 512);
+			this.BackTex[1] = new Tex2D(2, 1, 1024, base_y, 256, 512);
 			this.BackTex[1].SetTexUV(0, 1024, 0, 256, 512);
-			this.BackTex[2] = new Tex2D(2, 1, 0, 512 + num, 1024, 256);
+			this.BackTex[2] = new Tex2D(2, 1, 0, 512 + base_y, 1024, 256);
 			this.BackTex[2].SetTexUV(0, 0, 512, 1024, 256);
-			this.BackTex[3] = new Tex2D(2, 1, 1024, 512 + num, 256, 256);
+			this.BackTex[3] = new Tex2D(2, 1, 1024, 512 + base_y, 256, 256);
 			this.BackTex[3].SetTexUV(0, 1024, 512, 256, 256);
 			this.BackObiTex = new Tex2D(2, 1, 0, 0, 2048, 128);
 			this.BackObiTex.SetTexUV(0, 1301, 0, 32, 32);
@@ -43,9 +43,9 @@ namespace RENSARIA
 			// 855 and y = 70 + 65 = 135.
 			for (int j = 0; j < 27; j++)
 			{
-				int num2 = j % 3;
-				int num3 = j / 3;
-				this.DataSelectButton.Add(new DdButton(2, 9 + num2 * 423, 70 + 65 * num3, 512, 64, 410, 57, null));
+				int column = j % 3;
+				int row = j / 3;
+				this.DataSelectButton.Add(new DdButton(2, 9 + column * 423, 70 + 65 * row, 512, 64, 410, 57, null));
 				this.DataSelectButton[this.DataSelectButton.Count - 1].SetTexUV(DdButton.ButtonStatus.BS_NORMAL, 1300, 128);
 				this.DataSelectButton[this.DataSelectButton.Count - 1].SetTexUV(DdButton.ButtonStatus.BS_MOUSEIN, 1300, 192);
 				this.DataSelectButton[this.DataSelectButton.Count - 1].SetTexUV(DdButton.ButtonStatus.BS_DOWN, 1300, 192);
@@ -54,12 +54,12 @@ namespace RENSARIA
 			this.BackButton.SetTexUV(DdButton.ButtonStatus.BS_NORMAL, 1712, 0);
 			this.BackButton.SetTexUV(DdButton.ButtonStatus.BS_MOUSEIN, 1712, 64);
 			this.BackButton.SetTexUV(DdButton.ButtonStatus.BS_DOWN, 1712, 64);
-			Tex2D tex2D = new Tex2D(2, 10, 0, 0, 32, 32);
+			Tex2D suuji_tex = new Tex2D(2, 10, 0, 0, 32, 32);
 			for (int k = 0; k < 10; k++)
 			{
-				tex2D.SetTexUV(k, 1301 + k * 32, 256, 32, 32);
+				suuji_tex.SetTexUV(k, 1301 + k * 32, 256, 32, 32);
 			}
-			this.DataNumSuujiTex = new DsSuuji(tex2D, 16);
+			this.DataNumSuujiTex = new DsSuuji(suuji_tex, 16);
 			this.DataContentText = new DdOrgTextDraw(CL14G.PFontData, 0, 0, new Color(120, 120, 120), 200);
 		}
 
@@ -69,13 +69,13 @@ namespace RENSARIA
 
 		public void Save_1()
 		{
-			bool flag = false;
+			bool is_fading = false;
 			switch (this.CurMode)
 			{
 			case DataSelect.Mode.SAVE_FADEIN:
 				// Alpha changes by 400 per second, so a full 255 fade takes about 0.64 s.
 				this.FadeIn_Alpha -= GV.P_Timer.GetDeltaTime() * 400f;
-				flag = true;
+				is_fading = true;
 				if (this.FadeIn_Alpha <= 0f)
 				{
 					this.FadeIn_Alpha = 0f;
@@ -83,7 +83,7 @@ namespace RENSARIA
 				}
 				break;
 			case DataSelect.Mode.SAVE:
-				// Any left-button release starts the fade-out. flag stays false this frame, so a
+				// Any left-button release starts the fade-out. is_fading stays false this frame, so a
 				// slot pulled on the same release is still saved below.
 				if (GV.P_Input.GetButtonData(BUTTONDATA.BD_MOUSE_LEFT) == BUTTONSTATUS.BS_PULL)
 				{
@@ -91,7 +91,7 @@ namespace RENSARIA
 				}
 				break;
 			case DataSelect.Mode.SAVE_FADEOUT:
-				flag = true;
+				is_fading = true;
 				this.FadeIn_Alpha += GV.P_Timer.GetDeltaTime() * 400f;
 				if (this.FadeIn_Alpha >= 255f)
 				{
@@ -113,7 +113,7 @@ namespace RENSARIA
 			this.TitleTex.ChangeUseVertexNum(0);
 			this.TitleTex.Draw(30, 2);
 			// While fading, buttons are only drawn, so no slot or back click is taken.
-			if (flag)
+			if (is_fading)
 			{
 				for (int j = 0; j < this.DataSelectButton.Count; j++)
 				{
@@ -139,24 +139,24 @@ namespace RENSARIA
 			}
 			for (int l = 0; l < this.DataSelectButton.Count; l++)
 			{
-				int num = l / 3;
-				int num2 = l % 3;
+				int row = l / 3;
+				int column = l % 3;
 				// Slot numbers are shown starting at 1.
-				this.DataNumSuujiTex.Draw(90 + num2 * 423, 86 + num * 65, l + 1, 256, 0);
-				this.DataContentText.Draw(CL14G.SaveLoadCtr.DataList[l].GetDateString(), 145 + num2 * 423, 79 + num * 65);
-				this.DataContentText.Draw(CL14G.SaveLoadCtr.DataList[l].GetSeiryokuNameString(), 145 + num2 * 423, 79 + num * 65 + 22);
+				this.DataNumSuujiTex.Draw(90 + column * 423, 86 + row * 65, l + 1, 256, 0);
+				this.DataContentText.Draw(CL14G.SaveLoadCtr.DataList[l].GetDateString(), 145 + column * 423, 79 + row * 65);
+				this.DataContentText.Draw(CL14G.SaveLoadCtr.DataList[l].GetSeiryokuNameString(), 145 + column * 423, 79 + row * 65 + 22);
 			}
 			CL14G.FadeInOutCtr.DrawCall(FadeInout.COLOR.WHITE, this.FadeIn_Alpha);
 		}
 
 		public void Load_2()
 		{
-			bool flag = false;
+			bool is_fading = false;
 			switch (this.CurMode)
 			{
 			case DataSelect.Mode.LOAD_FADEIN:
 				this.FadeIn_Alpha -= GV.P_Timer.GetDeltaTime() * 400f;
-				flag = true;
+				is_fading = true;
 				if (this.FadeIn_Alpha <= 0f)
 				{
 					this.FadeIn_Alpha = 0f;
@@ -173,7 +173,7 @@ namespace RENSARIA
 				}
 				break;
 			case DataSelect.Mode.LOAD_FADEOUT_NOTLOADING:
-				flag = true;
+				is_fading = true;
 				this.FadeIn_Alpha += GV.P_Timer.GetDeltaTime() * 400f;
 				if (this.FadeIn_Alpha >= 255f)
 				{
@@ -192,7 +192,7 @@ namespace RENSARIA
 				}
 				break;
 			case DataSelect.Mode.LOAD_FADEOUT_LOADING:
-				flag = true;
+				is_fading = true;
 				this.FadeIn_Alpha += GV.P_Timer.GetDeltaTime() * 400f;
 				if (this.FadeIn_Alpha >= 255f)
 				{
@@ -214,7 +214,7 @@ namespace RENSARIA
 			this.BackObiTex.Draw(0, 680);
 			this.TitleTex.ChangeUseVertexNum(1);
 			this.TitleTex.Draw(30, 2);
-			if (flag)
+			if (is_fading)
 			{
 				for (int j = 0; j < this.DataSelectButton.Count; j++)
 				{
@@ -243,11 +243,11 @@ namespace RENSARIA
 			for (int l = 0; l < this.DataSelectButton.Count; l++)
 			{
 				// Same layout as Save_1, with row and column offsets precomputed.
-				int num = l / 3 * 65;
-				int num2 = l % 3 * 423;
-				this.DataNumSuujiTex.Draw(90 + num2, 86 + num, l + 1, 256, 0);
-				this.DataContentText.Draw(CL14G.SaveLoadCtr.DataList[l].GetDateString(), 145 + num2, 79 + num);
-				this.DataContentText.Draw(CL14G.SaveLoadCtr.DataList[l].GetSeiryokuNameString(), 145 + num2, 79 + num + 22);
+				int row_y = l / 3 * 65;
+				int column_x = l % 3 * 423;
+				this.DataNumSuujiTex.Draw(90 + column_x, 86 + row_y, l + 1, 256, 0);
+				this.DataContentText.Draw(CL14G.SaveLoadCtr.DataList[l].GetDateString(), 145 + column_x, 79 + row_y);
+				this.DataContentText.Draw(CL14G.SaveLoadCtr.DataList[l].GetSeiryokuNameString(), 145 + column_x, 79 + row_y + 22);
 			}
 			CL14G.FadeInOutCtr.DrawCall(FadeInout.COLOR.WHITE, this.FadeIn_Alpha);
 		}

@@ -162,16 +162,16 @@ namespace RENSARIA
 			string text = "あなたは全ての拠点を失いました…";
 			// Offsets tuned per outcome: defeat uses title offset 7, victory moves the text 31
 			// right and 11 up and picks the second title strip and text style.
-			int num = 7;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
+			int title_offset_x = 7;
+			int text_offset_x = 0;
+			int text_offset_y = 0;
+			int style_num = 0;
 			if (this.IsEnding)
 			{
 				text = "あなたは目標とする拠点数を\n占拠しました！";
-				num4 = 1;
-				num2 = 31;
-				num3 -= 11;
+				style_num = 1;
+				text_offset_x = 31;
+				text_offset_y -= 11;
 			}
 			// The backdrop follows Alpha_Back, which holds at 150 once the dark fade ends; victory
 			// uses white and defeat uses black.
@@ -184,9 +184,9 @@ namespace RENSARIA
 				CL14G.FadeInOutCtr.DrawDirect(FadeInout.COLOR.BLACK, this.Alpha_Back);
 			}
 			this.BackTex.Draw(x, y, this.Alpha);
-			this.TitleTextTex.ChangeUseVertexNum(num4);
-			this.TitleTextTex.Draw(x + 85 + num, y + 6, this.Alpha);
-			this.Text[num4].Draw(text, x + 10 + num2, y + 58 + num3, this.Alpha);
+			this.TitleTextTex.ChangeUseVertexNum(style_num);
+			this.TitleTextTex.Draw(x + 85 + title_offset_x, y + 6, this.Alpha);
+			this.Text[style_num].Draw(text, x + 10 + text_offset_x, y + 58 + text_offset_y, this.Alpha);
 			// Drawn last so the final white fade covers the window itself.
 			CL14G.FadeInOutCtr.DrawDirect(FadeInout.COLOR.WHITE, this.Last_Alpha_Back);
 		}

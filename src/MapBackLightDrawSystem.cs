@@ -34,10 +34,10 @@ namespace RENSARIA
 			}
 			// Timer1 swings between 0 and 0.4 at a quarter of game-scaled time, and Timer2 holds
 			// the direction. A full rise takes 1.6 seconds at GameSpeed 1.
-			float num2 = GV.P_Timer.GetDeltaTime() * GAMEGLOBAL.GameSpeed / 4f;
+			float timer_add = GV.P_Timer.GetDeltaTime() * GAMEGLOBAL.GameSpeed / 4f;
 			if (this.Timer2)
 			{
-				this.Timer1 -= num2;
+				this.Timer1 -= timer_add;
 				if (this.Timer1 < 0f)
 				{
 					this.Timer1 = 0f;
@@ -46,7 +46,7 @@ namespace RENSARIA
 			}
 			else
 			{
-				this.Timer1 += num2;
+				this.Timer1 += timer_add;
 				if (this.Timer1 > 0.4f)
 				{
 					this.Timer1 = 0.4f;
@@ -54,13 +54,13 @@ namespace RENSARIA
 				}
 			}
 			// Alpha runs from about 109 (0.3/0.7*255) up to 255.
-			float num = 255f * (this.Timer1 + 0.3f) / 0.7f;
+			float alpha = 255f * (this.Timer1 + 0.3f) / 0.7f;
 			if (GAMEGLOBAL.CurSelectedArea != -1)
 			{
 				// The offsets -20,-25 and -32,-32 place the highlight textures' corners relative
 				// to the data coordinates, and the map scroll is then added.
-				int type = CL14D.GetInt(FORMAT.KYOTEN, 0, DKYOTEN.X, GAMEGLOBAL.CurSelectedArea) - 20 + mapmove_x;
-				int type2 = CL14D.GetInt(FORMAT.KYOTEN, 0, DKYOTEN.Y, GAMEGLOBAL.CurSelectedArea) - 25 + mapmove_y;
+				int draw_x = CL14D.GetInt(FORMAT.KYOTEN, 0, DKYOTEN.X, GAMEGLOBAL.CurSelectedArea) - 20 + mapmove_x;
+				int draw_y = CL14D.GetInt(FORMAT.KYOTEN, 0, DKYOTEN.Y, GAMEGLOBAL.CurSelectedArea) - 25 + mapmove_y;
 				if (GAMEGLOBAL.CurSelectedYajirusi == -1)
 				{
 					this.MapPointBackLightTex.ChangeUseVertexNum(0);
@@ -69,29 +69,29 @@ namespace RENSARIA
 				{
 					this.MapPointBackLightTex.ChangeUseVertexNum(1);
 				}
-				this.MapPointBackLightTex.Draw(type, type2, num);
+				this.MapPointBackLightTex.Draw(draw_x, draw_y, alpha);
 			}
 			// The hover highlight is skipped on the selected point so the two do not stack.
 			if (GAMEGLOBAL.CurCursoledArea != -1 && GAMEGLOBAL.CurSelectedArea != GAMEGLOBAL.CurCursoledArea)
 			{
-				int type3 = CL14D.GetInt(FORMAT.KYOTEN, 0, DKYOTEN.X, GAMEGLOBAL.CurCursoledArea) - 20 + mapmove_x;
-				int type4 = CL14D.GetInt(FORMAT.KYOTEN, 0, DKYOTEN.Y, GAMEGLOBAL.CurCursoledArea) - 25 + mapmove_y;
+				int draw_x = CL14D.GetInt(FORMAT.KYOTEN, 0, DKYOTEN.X, GAMEGLOBAL.CurCursoledArea) - 20 + mapmove_x;
+				int draw_y = CL14D.GetInt(FORMAT.KYOTEN, 0, DKYOTEN.Y, GAMEGLOBAL.CurCursoledArea) - 25 + mapmove_y;
 				this.MapPointBackLightTex.ChangeUseVertexNum(2);
-				this.MapPointBackLightTex.Draw(type3, type4, num);
+				this.MapPointBackLightTex.Draw(draw_x, draw_y, alpha);
 			}
 			if (GAMEGLOBAL.CurSelectedYajirusi != -1)
 			{
-				int type5 = CL14D.GetInt(FORMAT.MAPYAJIRUSHI, 0, DMAPYAJIRUSHI.X, GAMEGLOBAL.CurSelectedYajirusi) - 32 + mapmove_x;
-				int type6 = CL14D.GetInt(FORMAT.MAPYAJIRUSHI, 0, DMAPYAJIRUSHI.Y, GAMEGLOBAL.CurSelectedYajirusi) - 32 + mapmove_y;
+				int draw_x = CL14D.GetInt(FORMAT.MAPYAJIRUSHI, 0, DMAPYAJIRUSHI.X, GAMEGLOBAL.CurSelectedYajirusi) - 32 + mapmove_x;
+				int draw_y = CL14D.GetInt(FORMAT.MAPYAJIRUSHI, 0, DMAPYAJIRUSHI.Y, GAMEGLOBAL.CurSelectedYajirusi) - 32 + mapmove_y;
 				this.YajirushiBackLightTex.ChangeUseVertexNum(0);
-				this.YajirushiBackLightTex.Draw(type5, type6, num);
+				this.YajirushiBackLightTex.Draw(draw_x, draw_y, alpha);
 			}
 			if (GAMEGLOBAL.CurCursoledYajirusi != -1 && GAMEGLOBAL.CurSelectedYajirusi != GAMEGLOBAL.CurCursoledYajirusi)
 			{
-				int type7 = CL14D.GetInt(FORMAT.MAPYAJIRUSHI, 0, DMAPYAJIRUSHI.X, GAMEGLOBAL.CurCursoledYajirusi) - 32 + mapmove_x;
-				int type8 = CL14D.GetInt(FORMAT.MAPYAJIRUSHI, 0, DMAPYAJIRUSHI.Y, GAMEGLOBAL.CurCursoledYajirusi) - 32 + mapmove_y;
+				int draw_x = CL14D.GetInt(FORMAT.MAPYAJIRUSHI, 0, DMAPYAJIRUSHI.X, GAMEGLOBAL.CurCursoledYajirusi) - 32 + mapmove_x;
+				int draw_y = CL14D.GetInt(FORMAT.MAPYAJIRUSHI, 0, DMAPYAJIRUSHI.Y, GAMEGLOBAL.CurCursoledYajirusi) - 32 + mapmove_y;
 				this.YajirushiBackLightTex.ChangeUseVertexNum(1);
-				this.YajirushiBackLightTex.Draw(type7, type8, num);
+				this.YajirushiBackLightTex.Draw(draw_x, draw_y, alpha);
 			}
 		}
 

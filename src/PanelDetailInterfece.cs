@@ -39,7 +39,7 @@ namespace RENSARIA
 
 		public void Draw(int base_x, int base_y)
 		{
-			bool flag = false;
+			bool is_open = false;
 			switch (this.CurMode)
 			{
 			// Hidden: nothing is drawn and nothing is hit-tested.
@@ -54,7 +54,7 @@ namespace RENSARIA
 				}
 				break;
 			case 1:
-				flag = true;
+				is_open = true;
 				if (GV.P_Input.GetButtonData(BUTTONDATA.RIGHT) == BUTTONSTATUS.PUSH_NOW)
 				{
 					this.CurMode = 2;
@@ -83,8 +83,8 @@ namespace RENSARIA
 				}
 				break;
 			}
-			this.BackTex.Draw(base_x, base_y, (float)this.Alpha);
-			int data_num = 0;
+			this.BackTex.Draw(base_x, base_y, this.Alpha);
+			int name_offset_x = 0;
 			int type = 0;
 			if (!this.BaseInterface.CurSetMapPanel)
 			{
@@ -92,19 +92,19 @@ namespace RENSARIA
 			}
 			// The name is shifted right by the length of string field 1: 8 pixels for 3
 			// characters, 19 for 4, and 0 for any other length.
-			int num = CL14D.GetString(FORMAT.STATUS, type, 1, this.BaseInterface.CurSetPanelNumForDetail).Length;
-			if (num == 3)
+			int name_length = CL14D.GetString(FORMAT.STATUS, type, 1, this.BaseInterface.CurSetPanelNumForDetail).Length;
+			if (name_length == 3)
 			{
-				data_num = 8;
+				name_offset_x = 8;
 			}
-			else if (num == 4)
+			else if (name_length == 4)
 			{
-				data_num = 19;
+				name_offset_x = 19;
 			}
 			this.BaseInterface.PanelOrderNameTex[type].ChangeUseVertexNum(this.BaseInterface.CurSetPanelNumForDetail);
-			this.BaseInterface.PanelOrderNameTex[type].Draw(base_x + 30 + data_num, base_y + 15, this.Alpha);
+			this.BaseInterface.PanelOrderNameTex[type].Draw(base_x + 30 + name_offset_x, base_y + 15, this.Alpha);
 			Point curPo = GV.P_Input.GetCurPoint();
-			int num2 = (int)this.GageTex.GetValue();
+			int gage_value = (int)this.GageTex.GetValue();
 			int gageBurXPosi = this.GageTex.GetGageBurXPosi(curPo);
 			// PUSH, not PUSH_NOW, so holding the button drags the slider. The value is clamped to
 			// 0..100.
@@ -112,17 +112,17 @@ namespace RENSARIA
 			{
 				if (gageBurXPosi < 0)
 				{
-					num2 = 0;
+					gage_value = 0;
 				}
 				else if (gageBurXPosi > 100)
 				{
-					num2 = 100;
+					gage_value = 100;
 				}
 				else
 				{
-					num2 = gageBurXPosi;
+					gage_value = gageBurXPosi;
 				}
-				this.GageTex.SetValue((float)num2);
+				this.GageTex.SetValue(gage_value);
 			}
 			this.GageTex.SetAlpha(this.Alpha);
 			this.GageTex.Draw(base_x + 17, base_y + 77);
@@ -138,7 +138,7 @@ namespace RENSARIA
 			}
 			for (int i = 0; i < this.Buttons.Length; i++)
 			{
-				if (this.Buttons[i].GetButtonStatusAndDraw(base_x + 292 + 132 * i, base_y + 110, (float)this.Alpha) == DdButton.ButtonStatus.PUSH_SOUND && flag)
+				if (this.Buttons[i].GetButtonStatusAndDraw(base_x + 292 + 132 * i, base_y + 110, this.Alpha) == DdButton.ButtonStatus.PUSH_SOUND && is_open)
 				{
 					if (i == 0)
 					{

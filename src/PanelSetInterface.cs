@@ -30,9 +30,9 @@ namespace RENSARIA
 			this.ReturnButton.SetTexUV(DdButton.ButtonStatus.ON_CURSOLED, 960, 1632);
 			this.ReturnButton.SetTexUV(DdButton.ButtonStatus.PUSH_SOUND, 960, 1632);
 			this.ReturnButton.SetTexUV(DdButton.ButtonStatus.PUSH_ON_CURSOLED, 960, 1568);
-			Tex2D tex2D = new Tex2D(3, 1, 0, 0, 128, 32);
-			tex2D.SetTexUV(0, 640, 1952, 128, 32);
-			this.ReturnButton.SetInterfaceTex(tex2D, -1, 8);
+			Tex2D return_label_tex = new Tex2D(3, 1, 0, 0, 128, 32);
+			return_label_tex.SetTexUV(0, 640, 1952, 128, 32);
+			this.ReturnButton.SetInterfaceTex(return_label_tex, -1, 8);
 			this.PanelMessageBackTex = new DsMultiTex(3, 1, DS_MUTLITEZX_TYPE.ALL, 512, 128, 64, 128);
 			this.PanelMessageBackTex.SetTexUV(0, 960, 1440);
 			this.PanelContentsMessage = new DdOrgTextDraw(CL14G.PFontData, 0, 0, new Color(100, 90, 71), 200);
@@ -46,7 +46,7 @@ namespace RENSARIA
 			// Reset each frame and set by DrawPanels for the panel under the cursor, so the info
 			// text only shows while a selectable panel is hovered.
 			this.CurCursoledPanelNum = -1;
-			bool flag = false;
+			bool can_click = false;
 			switch (this.CurMode)
 			{
 			case 0:
@@ -60,7 +60,7 @@ namespace RENSARIA
 				}
 				break;
 			case 1:
-				flag = true;
+				can_click = true;
 				if (GV.P_Input.GetButtonData(BUTTONDATA.RIGHT) == BUTTONSTATUS.PUSH_NOW)
 				{
 					this.CurMode = 2;
@@ -102,10 +102,10 @@ namespace RENSARIA
 			}
 			if (!cancursol)
 			{
-				flag = false;
+				can_click = false;
 			}
-			this.BackTex.Draw(x, y, (float)this.Alpha);
-			this.PanelMessageBackTex.Draw(x, y + 302, (float)this.Alpha);
+			this.BackTex.Draw(x, y, this.Alpha);
+			this.PanelMessageBackTex.Draw(x, y + 302, this.Alpha);
 			int type = 0;
 			// type picks the data table: 0 for a map point panel, 1 for a route panel. It is used
 			// for every later lookup.
@@ -119,7 +119,7 @@ namespace RENSARIA
 			{
 				// Every panel is drawn even after a click, so a second click in the same frame
 				// would overwrite the chosen index. The last clicked panel wins.
-				if (this.DrawPanels(i, x, y, this.Alpha, type, curPo, cancursol) && flag)
+				if (this.DrawPanels(i, x, y, this.Alpha, type, curPo, cancursol) && can_click)
 				{
 					CL14G.SoundCtr.Play_SystemSound(CL14SoundController.SOUNDTYPE_SYSTEM.NORMAL_BUTTON_PUSH);
 					this.BaseInterface.CurSetPanelNumForDetail = i;
@@ -138,78 +138,78 @@ namespace RENSARIA
 				{
 					text += "あり\n";
 				}
-				int @int = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.MAX_TURN, this.CurCursoledPanelNum);
-				if (@int == -1)
+				int max_turn = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.MAX_TURN, this.CurCursoledPanelNum);
+				if (max_turn == -1)
 				{
 					text += "発動回数:制限なし\n";
 				}
 				else
 				{
-					text = text + "発動回数:最大" + @int.ToString() + "回\n";
+					text = text + "発動回数:最大" + max_turn.ToString() + "回\n";
 				}
-				int int2 = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.KOUDOU_POINT, this.CurCursoledPanelNum);
-				text = text + "行動値:" + int2.ToString() + "\n";
-				float @float = CL14D.GetFloat(FORMAT.STATUS, type, DSTATUS.SENRYAKU_POINT, this.CurCursoledPanelNum);
-				if (@float > 0f)
+				int koudou_point = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.KOUDOU_POINT, this.CurCursoledPanelNum);
+				text = text + "行動値:" + koudou_point.ToString() + "\n";
+				float senryaku_point = CL14D.GetFloat(FORMAT.STATUS, type, DSTATUS.SENRYAKU_POINT, this.CurCursoledPanelNum);
+				if (senryaku_point > 0f)
 				{
-					text = text + "戦略値:消費" + @float.ToString() + "/回\n";
+					text = text + "戦略値:消費" + senryaku_point.ToString() + "/回\n";
 				}
 				else
 				{
 					text += "戦略値:消費なし";
 				}
-				this.PanelContentsMessage.Draw(text, x + 8, y + 331, (float)this.Alpha);
+				this.PanelContentsMessage.Draw(text, x + 8, y + 331, this.Alpha);
 				text = "";
 				if (type == 0)
 				{
 					text = "物資増:" + CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.BUSSHI_INCOME, this.CurCursoledPanelNum) + "\n";
 					text = text + "兵数増:" + CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.HP_INCOME, this.CurCursoledPanelNum) + "\n";
 					text = text + "攻撃力:" + CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.ENEMY_DAMAGE, this.CurCursoledPanelNum) + "\n";
-					int int3 = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.MY_DAMAGE, this.CurCursoledPanelNum);
+					int defence = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.MY_DAMAGE, this.CurCursoledPanelNum);
 					// A MY_DAMAGE of 0 is shown as 100 so the division cannot fail. For example,
 					// MY_DAMAGE 4 shows defence 20/4 = 5. Integer division drops the fraction.
-					if (int3 != 0)
+					if (defence != 0)
 					{
-						int3 = 20 / int3;
+						defence = 20 / defence;
 					}
 					else
 					{
-						int3 = 100;
+						defence = 100;
 					}
-					text = text + "防御力:" + int3.ToString() + "\n";
+					text = text + "防御力:" + defence.ToString() + "\n";
 				}
 				else if (CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.IS_BATTLE_ACTION, this.CurCursoledPanelNum) == 1)
 				{
 					text = "攻撃力:" + CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.ENEMY_DAMAGE, this.CurCursoledPanelNum) + "\n";
 					// As in the map branch, a MY_DAMAGE of 0 is shown as 100. For example, 50/5
 					// shows 10.
-					int int4 = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.MY_DAMAGE, this.CurCursoledPanelNum);
-					if (int4 != 0)
+					int defence = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.MY_DAMAGE, this.CurCursoledPanelNum);
+					if (defence != 0)
 					{
-						int4 = 50 / int4;
+						defence = 50 / defence;
 					}
 					else
 					{
-						int4 = 100;
+						defence = 100;
 					}
-					text = text + "防御力:" + int4.ToString() + "\n";
-					int int5 = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.DIFFENCE_DAMAGE, this.CurCursoledPanelNum);
+					text = text + "防御力:" + defence.ToString() + "\n";
+					int diffence_damage = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.DIFFENCE_DAMAGE, this.CurCursoledPanelNum);
 					// Negative DIFFENCE_DAMAGE is shown as 0.
-					if (int5 < 0)
+					if (diffence_damage < 0)
 					{
-						int5 = 0;
+						diffence_damage = 0;
 					}
-					text = text + "破壊力:" + int5.ToString() + "\n";
+					text = text + "破壊力:" + diffence_damage.ToString() + "\n";
 				}
 				else
 				{
 					text = "攻撃力:-\n防御力:-\n破壊力:-\n";
 				}
-				this.PanelContentsMessage.Draw(text, x + 186, y + 331, (float)this.Alpha);
+				this.PanelContentsMessage.Draw(text, x + 186, y + 331, this.Alpha);
 				text = CL14D.GetString(FORMAT.STATUS, type, DSTATUS.MESSAGE, this.CurCursoledPanelNum);
 				// Message data writes line breaks as the two letters "nn".
 				text = text.Replace("nn", "\n");
-				this.PanelContentsMessage.Draw(text, x + 320, y + 331, (float)this.Alpha);
+				this.PanelContentsMessage.Draw(text, x + 320, y + 331, this.Alpha);
 			}
 		}
 		/// <summary>
@@ -219,14 +219,14 @@ namespace RENSARIA
 		/// </summary>
 		public bool DrawPanels(int cl14num, int base_x, int base_y, int alpha, int type, Point curpo, bool cancursol)
 		{
-			bool flag = false;
+			bool is_selectable = false;
 			// With no target slot chosen, every panel is shown greyed (frame 2) and cannot be
 			// clicked.
 			if (this.BaseInterface.CurSetPanelNumForAreaPanel != -1)
 			{
 				if (type == 0)
 				{
-					flag = this.IsCanSelect(type, cl14num, GAMEGLOBAL.CurSelectedArea, -1, this.BaseInterface.CurSetPanelNumForAreaPanel, -1);
+					is_selectable = this.IsCanSelect(type, cl14num, GAMEGLOBAL.CurSelectedArea, -1, this.BaseInterface.CurSetPanelNumForAreaPanel, -1);
 				}
 				else
 				{
@@ -241,40 +241,40 @@ namespace RENSARIA
 					{
 						tar_po = GAMEGLOBAL.YajirushiParam[GAMEGLOBAL.CurSelectedYajirusi].BasePointNum;
 					}
-					flag = this.IsCanSelect(type, cl14num, GAMEGLOBAL.CurSelectedArea, tar_po, this.BaseInterface.CurSetPanelNumForAreaPanel, GAMEGLOBAL.CurSelectedYajirusi);
+					is_selectable = this.IsCanSelect(type, cl14num, GAMEGLOBAL.CurSelectedArea, tar_po, this.BaseInterface.CurSetPanelNumForAreaPanel, GAMEGLOBAL.CurSelectedYajirusi);
 				}
 			}
 			if (!cancursol)
 			{
-				flag = false;
+				is_selectable = false;
 			}
-			int num = cl14num % 4;
-			int num2 = cl14num / 4;
-			int num3 = base_x + 5 + num * 140;
-			int num4 = base_y + 11 + num2 * 70;
+			int column = cl14num % 4;
+			int row = cl14num / 4;
+			int panel_x = base_x + 5 + column * 140;
+			int panel_y = base_y + 11 + row * 70;
 			int base_num = 0;
-			bool result2 = false;
+			bool is_clicked = false;
 			// Texture frames: 0 selectable, 1 hovered, 2 unavailable.
-			if (!flag)
+			if (!is_selectable)
 			{
 				base_num = 2;
 			}
-			else if (num3 <= curpo.X && curpo.X <= num3 + 134 && (num4 <= curpo.Y && curpo.Y <= num4 + 64) && cancursol)
+			else if (panel_x <= curpo.X && curpo.X <= panel_x + 134 && (panel_y <= curpo.Y && curpo.Y <= panel_y + 64) && cancursol)
 			{
 				this.CurCursoledPanelNum = cl14num;
 				base_num = 1;
 				if (GV.P_Input.GetButtonData(BUTTONDATA.LEFT) == BUTTONSTATUS.PUSH_NOW)
 				{
-					result2 = true;
+					is_clicked = true;
 				}
 			}
 			this.PanelButtonTex.ChangeUseVertexNum(base_num);
-			this.PanelButtonTex.Draw(num3, num4, (float)alpha);
+			this.PanelButtonTex.Draw(panel_x, panel_y, alpha);
 			this.BaseInterface.PanelOrderNameTex[type].ChangeUseVertexNum(cl14num);
-			this.BaseInterface.PanelOrderNameTex[type].Draw(num3 + 6, num4 + 3, alpha);
-			int @int = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.KOUDOU_POINT, cl14num);
-			this.BaseInterface.PanelKoudouSuuji.Draw(num3 + 73, num4 + 39, @int, alpha, 0);
-			return result2;
+			this.BaseInterface.PanelOrderNameTex[type].Draw(panel_x + 6, panel_y + 3, alpha);
+			int koudou_point = CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.KOUDOU_POINT, cl14num);
+			this.BaseInterface.PanelKoudouSuuji.Draw(panel_x + 73, panel_y + 39, koudou_point, alpha, 0);
+			return is_clicked;
 		}
 		/// <summary>
 		/// Decides whether panel cl14num may go into slot tar_panelnum. Checks run in order: route
@@ -283,38 +283,37 @@ namespace RENSARIA
 		/// </summary>
 		public bool IsCanSelect(int type, int cl14num, int base_po, int tar_po, int tar_panelnum, int tar_yajirusi_num)
 		{
-			OrderPanelParam[] array;
+			OrderPanelParam[] panels;
 			if (type == 0)
 			{
-				array = GAMEGLOBAL.MapPointDataList[base_po].OrderPanelParams;
+				panels = GAMEGLOBAL.MapPointDataList[base_po].OrderPanelParams;
 			}
 			else
 			{
-				array = GAMEGLOBAL.YajirushiParam[tar_yajirusi_num].PanelParams;
+				panels = GAMEGLOBAL.YajirushiParam[tar_yajirusi_num].PanelParams;
 				if (GAMEGLOBAL.MapPointDataList[tar_po].CurSeiryoku == GAMEGLOBAL.PlayerSeiryoku)
 				{
-					CL14C.STATUS_ACTION status_ACTION = (CL14C.STATUS_ACTION)cl14num;
-					// The unsigned subtraction is a range test: true for the two actions starting
-					// at IDU (troop move and supply move). Toward the player's own point, only
-					// RYUUTUU and those two are allowed. Toward any other owner, they are refused.
-					if (status_ACTION != CL14C.STATUS_ACTION.RYUUTUU && (uint)(status_ACTION - CL14C.STATUS_ACTION.IDU) > 1u)
+					CL14C.STATUS_ACTION status_action = (CL14C.STATUS_ACTION)cl14num;
+					// Toward the player's own point, only RYUUTUU, IDU (troop move) and BUSSI_YUSOU
+					// (supply move) are allowed. Toward any other owner, they are refused.
+					if (status_action != CL14C.STATUS_ACTION.RYUUTUU && status_action != CL14C.STATUS_ACTION.IDU && status_action != CL14C.STATUS_ACTION.BUSSI_YUSOU)
 					{
 						return false;
 					}
 				}
 				else
 				{
-					CL14C.STATUS_ACTION status_ACTION2 = (CL14C.STATUS_ACTION)cl14num;
-					if (status_ACTION2 == CL14C.STATUS_ACTION.RYUUTUU || (uint)(status_ACTION2 - CL14C.STATUS_ACTION.IDU) <= 1u)
+					CL14C.STATUS_ACTION status_action = (CL14C.STATUS_ACTION)cl14num;
+					if (status_action == CL14C.STATUS_ACTION.RYUUTUU || status_action == CL14C.STATUS_ACTION.IDU || status_action == CL14C.STATUS_ACTION.BUSSI_YUSOU)
 					{
 						return false;
 					}
-					int num = GAMEGLOBAL.YajirushiParam[tar_yajirusi_num].CheckBattleStatus(base_po, tar_po);
+					int battle_status = GAMEGLOBAL.YajirushiParam[tar_yajirusi_num].CheckBattleStatus(base_po, tar_po);
 					// CheckBattleStatus: 0 allows only battle actions, 1 allows nothing, and -1
 					// refuses battle actions except panel 0.
-					if (num != -1)
+					if (battle_status != -1)
 					{
-						if (num == 0)
+						if (battle_status == 0)
 						{
 							if (CL14D.GetInt(FORMAT.STATUS, type, DSTATUS.IS_BATTLE_ACTION, cl14num) == -1)
 							{
@@ -323,7 +322,7 @@ namespace RENSARIA
 						}
 						else
 						{
-							if (num == 1)
+							if (battle_status == 1)
 							{
 								return false;
 							}
@@ -335,7 +334,7 @@ namespace RENSARIA
 					}
 				}
 			}
-			if (array[tar_panelnum].Type != OrderPanelParam.PANEL_TYPE.NO)
+			if (panels[tar_panelnum].Type != OrderPanelParam.PANEL_TYPE.NO)
 			{
 				return false;
 			}

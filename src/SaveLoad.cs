@@ -40,13 +40,13 @@ namespace RENSARIA
 				{
 					this.IsNewData = false;
 				}
-				string[] array = ddSR.ReadStringSet(1);
+				string[] time_parts = ddSR.ReadStringSet(1);
 				// Time is stored as "month,day,hour,minute"; a malformed file makes int.Parse
 				// throw.
-				this.Month = int.Parse(array[0]);
-				this.Date = int.Parse(array[1]);
-				this.Hour = int.Parse(array[2]);
-				this.Minute = int.Parse(array[3]);
+				this.Month = int.Parse(time_parts[0]);
+				this.Date = int.Parse(time_parts[1]);
+				this.Hour = int.Parse(time_parts[2]);
+				this.Minute = int.Parse(time_parts[3]);
 				this.SeiryokuNum = ddSR.ReadInt(1);
 				// -1 means no faction was chosen, so no name lookup is made.
 				if (this.SeiryokuNum != -1)
@@ -69,29 +69,9 @@ namespace RENSARIA
 				// Pads single-digit minutes, e.g. 9:5 becomes "9:05".
 				if (this.Minute >= 10)
 				{
-					return string.Concat(new string[]
-					{
-						"日時：",
-						this.Month.ToString(),
-						"月",
-						this.Date.ToString(),
-						"日 ",
-						this.Hour.ToString(),
-						":",
-						this.Minute.ToString()
-					});
+					return "日時：" + this.Month.ToString() + "月" + this.Date.ToString() + "日 " + this.Hour.ToString() + ":" + this.Minute.ToString();
 				}
-				return string.Concat(new string[]
-				{
-					"日時：",
-					this.Month.ToString(),
-					"月",
-					this.Date.ToString(),
-					"日 ",
-					this.Hour.ToString(),
-					":0",
-					this.Minute.ToString()
-				});
+				return "日時：" + this.Month.ToString() + "月" + this.Date.ToString() + "日 " + this.Hour.ToString() + ":0" + this.Minute.ToString();
 			}
 
 			public string GetSeiryokuNameString()
@@ -184,43 +164,43 @@ namespace RENSARIA
 			ddSR.ReadString(2);
 			GAMEGLOBAL.PlayerSeiryoku = ddSR.ReadInt(1);
 			GAMEGLOBAL.CurSeiryoku = GAMEGLOBAL.PlayerSeiryoku;
-			string a = ddSR.ReadString(1);
-			if (a != "Info")
+			string section = ddSR.ReadString(1);
+			if (section != "Info")
 			{
 				// A missing section tag only shows a message; reading continues at the same
 				// position.
-				MsgBox.Show("Info宣言がありません：" + a);
+				MsgBox.Show("Info宣言がありません：" + section);
 			}
 			GAMEGLOBAL.GameLevel = ddSR.ReadInt(1);
 			GAMEGLOBAL.ClearCondition = ddSR.ReadInt(1);
 			GAMEGLOBAL.ScenarioNum = ddSR.ReadInt(1);
 			GAMEGLOBAL.Overall_Timer = ddSR.ReadFloat(1);
-			a = ddSR.ReadString(1);
-			if (a != "Seiryoku")
+			section = ddSR.ReadString(1);
+			if (section != "Seiryoku")
 			{
-				MsgBox.Show("Seiryoku宣言がありません：" + a);
+				MsgBox.Show("Seiryoku宣言がありません：" + section);
 			}
-			int num = ddSR.ReadInt(1);
+			int seiryoku_count = ddSR.ReadInt(1);
 			// The count comes from the file, so the existing list must hold at least that many
 			// entries.
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < seiryoku_count; i++)
 			{
 				GAMEGLOBAL.SeiryokuDataList[i].Load(ddSR);
 			}
-			a = ddSR.ReadString(1);
-			if (a != "MapPoint")
+			section = ddSR.ReadString(1);
+			if (section != "MapPoint")
 			{
-				MsgBox.Show("MapPoint宣言がありません：" + a);
+				MsgBox.Show("MapPoint宣言がありません：" + section);
 			}
-			int num2 = ddSR.ReadInt(1);
-			for (int j = 0; j < num2; j++)
+			int mappoint_count = ddSR.ReadInt(1);
+			for (int j = 0; j < mappoint_count; j++)
 			{
 				GAMEGLOBAL.MapPointDataList[j].Load(ddSR);
 			}
-			a = ddSR.ReadString(1);
-			if (a != "Yajirushi")
+			section = ddSR.ReadString(1);
+			if (section != "Yajirushi")
 			{
-				MsgBox.Show("Yajirushi宣言がありません：" + a);
+				MsgBox.Show("Yajirushi宣言がありません：" + section);
 			}
 			for (int k = 0; k < GAMEGLOBAL.YajirushiParam.Count; k++)
 			{

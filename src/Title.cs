@@ -132,8 +132,8 @@ namespace RENSARIA
 
             for (int i = 0; i < 3; i++)
             {
-                ButtonNameTex[0].SetTexUV((int)i, 256 * i, 0, 256, 32);
-                ButtonNameTex[1].SetTexUV((int)i, 256 * i, 32, 256, 4);
+                ButtonNameTex[0].SetTexUV(i, 256 * i, 0, 256, 32);
+                ButtonNameTex[1].SetTexUV(i, 256 * i, 32, 256, 4);
             }
 
         }
@@ -434,14 +434,14 @@ namespace RENSARIA
                 // The label is hidden together with its button during the blink.
                 if (SelectedButtonNum != i || !ButtonBlink)
                 {
-                    ButtonNameTex[0].ChangeUseVertexNum((int)i);
+                    ButtonNameTex[0].ChangeUseVertexNum(i);
                     // The label sits 6 px left of the button, and the underline sits 32 px below
                     // the name (49 and 81).
                     ButtonNameTex[0].Draw(
                         base_x + (int)ButtonList_MoveX[i] - 6,
                         49 + (i * 69));
 
-                    ButtonNameTex[1].ChangeUseVertexNum((int)i);
+                    ButtonNameTex[1].ChangeUseVertexNum(i);
                     ButtonNameTex[1].Draw(
                         base_x + (int)ButtonList_MoveX[i] - 6,
                         81 + (i * 69));

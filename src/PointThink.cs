@@ -241,9 +241,7 @@ namespace RENSARIA
             PointPower_SurroundMy = 0;
             PointPower_SurroundEnemy = 0;
 
-            // The loop bound is written as 7 rather than CL14C.MAX_NEXT_AREA, so both arrays and
-            // NextPointNum must hold at least 7 entries.
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < CL14C.MAX_NEXT_AREA; i++)
             {
                 //次の拠点が無ければNOUSEにする.
                 int next_point = MapPoForRef.NextPointNum[i];

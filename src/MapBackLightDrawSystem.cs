@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using Dd_LIB;
 
 namespace RENSARIA

@@ -1,6 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
-using System.Text;
 using Dd_LIB;
 using Dd_LIB_SECOND;
 using Microsoft.Xna.Framework;

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace RENSARIA.Tests
 {
-    /// <summary>The rules behind the jobs, on scenario 0 with the first faction as the player.</summary>
+    /// <summary>The game rules, on scenario 0 with the first faction as the player.</summary>
     public class RuleTests
     {
         static List<MapPointParam> Points => GAMEGLOBAL.MapPointDataList;

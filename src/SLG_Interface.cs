@@ -149,18 +149,18 @@ namespace RENSARIA
         public bool Draw(int x, int y, bool canclick, bool cancursol, bool iscur_on_interface)
         {
             //他のパネルが表示中、又はカーソルがインターフェース上にある場合はカーソル位置の対象を使わない.
-            bool flag = true;
+            bool use_cursoled_target = true;
             if (CL14G.PanelDetail_Interfece.IsDrawing())
             {
-                flag = false;
+                use_cursoled_target = false;
             }
             if (CL14G.PanelSet_Interface.IsDrawing())
             {
-                flag = false;
+                use_cursoled_target = false;
             }
             if (iscur_on_interface)
             {
-                flag = false;
+                use_cursoled_target = false;
             }
 
 
@@ -168,7 +168,7 @@ namespace RENSARIA
             MapYajirusiParam target_yajirushi = null;
             // The hovered territory takes priority over the selected one, but only when no other
             // panel is open and the cursor is not over this interface.
-            if (GAMEGLOBAL.CurCursoledArea != -1 && flag)
+            if (GAMEGLOBAL.CurCursoledArea != -1 && use_cursoled_target)
             {
                 //カーソルを拠点上にしていたらパネル表示の対象を拠点にする.
                 target_point = GAMEGLOBAL.MapPointDataList[GAMEGLOBAL.CurCursoledArea];
@@ -179,7 +179,7 @@ namespace RENSARIA
                 target_point = GAMEGLOBAL.MapPointDataList[GAMEGLOBAL.CurSelectedArea];
             }
 
-            if (GAMEGLOBAL.CurCursoledYajirusi != -1 && flag)
+            if (GAMEGLOBAL.CurCursoledYajirusi != -1 && use_cursoled_target)
             {
                 //カーソルを矢印の上にしていたらパネル表示の対象を矢印にする.
                 target_yajirushi = GAMEGLOBAL.YajirushiParam[GAMEGLOBAL.CurCursoledYajirusi];

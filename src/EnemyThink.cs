@@ -79,7 +79,7 @@ namespace RENSARIA
 					{
 						if (panels[j].Type == OrderPanelParam.PANEL_TYPE.NO)
 						{
-							bool ret = panels[j].PayCostForPanelSet(0, Cl14DNum, GAMEGLOBAL.MapPointDataList[BasePoint].CurSeiryoku);
+							bool ret = panels[j].PayCostForPanelSet((int)OrderPanelParam.PANEL_TYPE.NAISEI, Cl14DNum, GAMEGLOBAL.MapPointDataList[BasePoint].CurSeiryoku);
 							
 
 							//Double Check
@@ -98,7 +98,7 @@ namespace RENSARIA
 					{
 						if (panels[j].Type == OrderPanelParam.PANEL_TYPE.NO)
 						{
-							bool ret = panels[j].PayCostForPanelSet(1, Cl14DNum, GAMEGLOBAL.MapPointDataList[BasePoint].CurSeiryoku);
+							bool ret = panels[j].PayCostForPanelSet((int)OrderPanelParam.PANEL_TYPE.ACTION, Cl14DNum, GAMEGLOBAL.MapPointDataList[BasePoint].CurSeiryoku);
 
 
 							//Double Check
@@ -791,7 +791,7 @@ namespace RENSARIA
                                     {
                                         // A set panel whose order deals enemy damage blocks the
                                         // friendship order on that arrow.
-                                        int ne = CL14D.GetInt(FORMAT.STATUS, 1, DSTATUS.ENEMY_DAMAGE, yajirushi_param.PanelParams[k].CL14Num);
+                                        int ne = CL14D.GetInt(FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.ENEMY_DAMAGE, yajirushi_param.PanelParams[k].CL14Num);
                                         if (ne >= 1)
                                         {
                                             is_noaction = false;
@@ -957,7 +957,7 @@ namespace RENSARIA
             }
 
             int cl14num = ya_param.PanelParams[0].CL14Num;
-            float senryaku = CL14D.GetFloat(FORMAT.STATUS, 1, DSTATUS.SENRYAKU_POINT, cl14num);
+            float senryaku = CL14D.GetFloat(FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.SENRYAKU_POINT, cl14num);
             // A zero strategy cost on the current first-panel order selects the free follow-up
             // table; otherwise only orders other than types 4 and 5 continue.
             if (senryaku == 0)
@@ -1219,7 +1219,7 @@ namespace RENSARIA
                     if (yajirushi.PanelParams[0].Type != OrderPanelParam.PANEL_TYPE.NO)
                     {
                         //戦闘アクションかチェック
-                        if (CL14D.GetInt(FORMAT.STATUS, 1, DSTATUS.IS_BATTLE_ACTION, yajirushi.PanelParams[0].CL14Num) != -1)
+                        if (CL14D.GetInt(FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.IS_BATTLE_ACTION, yajirushi.PanelParams[0].CL14Num) != -1)
                         {
                             //自拠点への指定があった場合調べる
                             if (yajirushi.PanelParams[0].TargetMapPoint==base_ponum)

@@ -118,7 +118,7 @@ namespace RENSARIA
             if (Type == PANEL_TYPE.NO) { return; }
 
             //擬ディフェンスパネルなら、通常パネルに戻るように設定する
-            if (CL14D.GetInt(FORMAT.STATUS, 0, DSTATUS.IS_DIFFENCE_PANEL, CL14Num) == 1)//通常ベースで良い
+            if (CL14D.GetInt(FORMAT.STATUS, (int)PANEL_TYPE.NAISEI, DSTATUS.IS_DIFFENCE_PANEL, CL14Num) == 1)//通常ベースで良い
             {
                 DataSet(PANEL_TYPE.NAISEI, 0, SetSeiryoku, -1, SetMapPoint, -1, 0);
             }
@@ -134,7 +134,7 @@ namespace RENSARIA
             TargetSeiryoku = -1;
             SetMapPoint = mappo_param.DataNum;
             TargetMapPoint = -1;
-            if (CL14D.GetInt(FORMAT.STATUS, 0, DSTATUS.SET_TYPE, rensaria_num) == 0)
+            if (CL14D.GetInt(FORMAT.STATUS, (int)PANEL_TYPE.NAISEI, DSTATUS.SET_TYPE, rensaria_num) == 0)
             { TotalCount = -1; }
             else { TotalCount = 0; }
             MaxTotalCount = CL14D.GetInt(FORMAT.STATUS, (int)Type, DSTATUS.MAX_TURN, CL14Num);

@@ -88,9 +88,9 @@ namespace RENSARIA
 			{
 				type = 1;
 			}
-			// The name is shifted right by the length of string field 1: 8 pixels for 3
+			// The name is shifted right by the length of its NAME field: 8 pixels for 3
 			// characters, 19 for 4, and 0 for any other length.
-			int name_length = CL14D.GetString(FORMAT.STATUS, type, 1, this.BaseInterface.CurSetPanelNumForDetail).Length;
+			int name_length = CL14D.GetString(FORMAT.STATUS, type, DSTATUS.NAME, this.BaseInterface.CurSetPanelNumForDetail).Length;
 			if (name_length == 3)
 			{
 				name_offset_x = 8;
@@ -173,12 +173,12 @@ namespace RENSARIA
 		{
 			if (this.BaseInterface.CurSetMapPanel)
 			{
-				if (this.BaseInterface.PanelForSetRef.PayCostForPanelSet(0, this.BaseInterface.CurSetPanelNumForDetail, GAMEGLOBAL.PlayerSeiryoku))
+				if (this.BaseInterface.PanelForSetRef.PayCostForPanelSet((int)OrderPanelParam.PANEL_TYPE.NAISEI, this.BaseInterface.CurSetPanelNumForDetail, GAMEGLOBAL.PlayerSeiryoku))
 				{
 					this.BaseInterface.PanelForSetRef.DataSet_MapPoint(this.BaseInterface.CurSetPanelNumForDetail, GAMEGLOBAL.MapPointDataList[GAMEGLOBAL.CurSelectedArea]);
 				}
 			}
-			else if (this.BaseInterface.PanelForSetRef.PayCostForPanelSet(1, this.BaseInterface.CurSetPanelNumForDetail, GAMEGLOBAL.PlayerSeiryoku))
+			else if (this.BaseInterface.PanelForSetRef.PayCostForPanelSet((int)OrderPanelParam.PANEL_TYPE.ACTION, this.BaseInterface.CurSetPanelNumForDetail, GAMEGLOBAL.PlayerSeiryoku))
 			{
 				this.BaseInterface.PanelForSetRef.DataSet_Yajirusi(this.BaseInterface.CurSetPanelNumForDetail, GAMEGLOBAL.YajirushiParam[GAMEGLOBAL.CurSelectedYajirusi], GAMEGLOBAL.CurSelectedArea);
 			}

@@ -658,12 +658,12 @@ namespace RENSARIA
 							// panel and marks every other SET_TYPE-0 panel for deletion, so only
 							// one such panel stays on the area.
 							if (i != 0 && 
-								CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.SET_TYPE, params_array [i].CL14Num) == 0) {
+								CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.SET_TYPE, params_array [i].CL14Num) == 0) {
 								setted_panel_num = i;
 								for (int j = 0; j < params_array.Length; j++) {
 									if (params_array [j].Type != OrderPanelParam.PANEL_TYPE.NO
 									 && i != j 
-									 && CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.SET_TYPE, params_array [j].CL14Num) == 0) {
+									 && CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.SET_TYPE, params_array [j].CL14Num) == 0) {
 										delete_panel_list.Add (j);
 									}
 								}
@@ -683,7 +683,7 @@ namespace RENSARIA
 						for (int j = 0; j < params_array.Length; j++) {
 							if (params_array [j].Type != OrderPanelParam.PANEL_TYPE.NO
 							 && i != j 
-							 && CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.SET_TYPE, params_array [j].CL14Num) == 0) {
+							 && CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.SET_TYPE, params_array [j].CL14Num) == 0) {
 								delete_panel_list.Add (j);
 							}
 						}
@@ -711,7 +711,7 @@ namespace RENSARIA
 					for (int i = 0; i < ya_cmp_ref.PanelParams.Length; i++) {
 						//戦闘のオーダーがひとつでもあったら、回復しない
 						if(ya_cmp_ref.PanelParams[i].Type != OrderPanelParam.PANEL_TYPE.NO &&
-							CL14D.GetInt(FORMAT.STATUS, 1, DSTATUS.IS_BATTLE_ACTION , ya_cmp_ref.PanelParams [i].CL14Num) == 1)
+							CL14D.GetInt(FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.IS_BATTLE_ACTION , ya_cmp_ref.PanelParams [i].CL14Num) == 1)
 						{
 							b_energe_heal = false;
 							break;
@@ -764,7 +764,7 @@ namespace RENSARIA
 						if (this.CalcEffect_Koudou (params_array [i].SetSeiryoku , params_array [i].TargetSeiryoku , params_array [i]) == true) {
 
 							//バトルとその他で別れる
-							if (CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.IS_BATTLE_ACTION , params_array [i].CL14Num) == 1) {
+							if (CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.IS_BATTLE_ACTION , params_array [i].CL14Num) == 1) {
 								var from_map = GAMEGLOBAL.MapPointDataList [params_array [i].SetMapPoint];
 								var to_map = GAMEGLOBAL.MapPointDataList [params_array [i].TargetMapPoint];
 								//戦闘計算
@@ -791,7 +791,7 @@ namespace RENSARIA
 									if (b_result != 1 && b_result != 2) {
 
 										//兵器消費
-										float result_rate = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.BUSSHI_CONSUMPTION , params_array [i].CL14Num);
+										float result_rate = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.BUSSHI_CONSUMPTION , params_array [i].CL14Num);
 										// The attacker's supply cost drops with tech: Gijyutu 100
 										// or more makes it free. Example: rate 100, 300 troops,
 										// Gijyutu 40: 100 × 300 × 0.6 / 1500 = 12.
@@ -805,7 +805,7 @@ namespace RENSARIA
 											from_map.Bussi = 0;
 										}
 
-										result_rate = CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.BUSSHI_CONSUMPTION , to_map.OrderPanelParams [0].CL14Num);
+										result_rate = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.BUSSHI_CONSUMPTION , to_map.OrderPanelParams [0].CL14Num);
 										to_map.Bussi -= (int)(result_rate * to_map.Heiryoku / 2000.0f);
 										if (to_map.Bussi <= 0) {
 											to_map.Bussi = 0;
@@ -870,7 +870,7 @@ namespace RENSARIA
 						for (int j = 0; j < params_array.Length; j++) {
 							if (params_array [j].Type != OrderPanelParam.PANEL_TYPE.NO
 							 && i != j 
-							 && CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.SET_TYPE, params_array [j].CL14Num) == 0) {
+							 && CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.SET_TYPE, params_array [j].CL14Num) == 0) {
 								delete_panel_list.Add (j);
 							}
 						}
@@ -883,7 +883,7 @@ namespace RENSARIA
 		//パネルの効果で、勢力間の友好度を変更する
 		public void CalcYuukou(int s_num1, int s_num2 ,int order_rensaria_num)
 		{
-			int up_yuukou = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.FRIEND , order_rensaria_num);
+			int up_yuukou = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.FRIEND , order_rensaria_num);
 
 			// Friendship is changed only in s_num1's list, toward s_num2, so the change is
 			// one-sided.
@@ -936,9 +936,9 @@ namespace RENSARIA
 			//絶対値で足したり引いたりする
 
 			//兵器
-			base_po_param.Bussi += (int)(CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.BUSSHI_INCOME , param.CL14Num) * base_bus_up_rate * yokyu_gnenbai / 10);
+			base_po_param.Bussi += (int)(CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.BUSSHI_INCOME , param.CL14Num) * base_bus_up_rate * yokyu_gnenbai / 10);
 			//兵力
-			base_po_param.Heiryoku += (int)(CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.HP_INCOME , param.CL14Num) * base_hp_up_rate * yokyu_gnenbai / 10);
+			base_po_param.Heiryoku += (int)(CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.HP_INCOME , param.CL14Num) * base_hp_up_rate * yokyu_gnenbai / 10);
 
 			switch (param.CL14Num) {
 			case 2://強化・魔術
@@ -1007,8 +1007,8 @@ namespace RENSARIA
 			if (param.Type == OrderPanelParam.PANEL_TYPE.NO) {
 				return 1;
 			}
-			float result_rate = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.BUSSHI_INCOME , param.CL14Num)/100.0f;
-			float result_rate_correc = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.BUSSHI_INCOME_CORRECTION , param.CL14Num)/100.0f;
+			float result_rate = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.BUSSHI_INCOME , param.CL14Num)/100.0f;
+			float result_rate_correc = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.BUSSHI_INCOME_CORRECTION , param.CL14Num)/100.0f;
 			// Unlike the strategy cost, any non-zero correction applies here, from friendship 50
 			// upward. Example: rate 1.0, correction 0.5, friendship 100 gives 1.5.
 			if (result_rate_correc != 0)
@@ -1027,8 +1027,8 @@ namespace RENSARIA
 			if (param.Type == OrderPanelParam.PANEL_TYPE.NO) {
 				return 1;
 			}
-			float result_rate = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.HP_INCOME , param.CL14Num)/100.0f;
-			float result_rate_correc = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.HP_INCOME_CORRECTION , param.CL14Num)/100.0f;
+			float result_rate = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.HP_INCOME , param.CL14Num)/100.0f;
+			float result_rate_correc = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.HP_INCOME_CORRECTION , param.CL14Num)/100.0f;
 			if (result_rate_correc != 0)
 			{
 				float yuukou_rate = GAMEGLOBAL.SeiryokuDataList [param.SetSeiryoku].YuukouList [param.TargetSeiryoku];
@@ -1047,9 +1047,9 @@ namespace RENSARIA
 		{
 			int return_result = -1;
 			//特殊パネルの参照
-			float atack_rate = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.ENEMY_DAMAGE , ya_param.CL14Num)/100.0f;
-			float heal_rate = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.MY_DAMAGE , ya_param.CL14Num)/100.0f;
-			float def_rate = CL14D.GetInt (FORMAT.STATUS, 1, DSTATUS.DIFFENCE_DAMAGE , ya_param.CL14Num)/100.0f;
+			float atack_rate = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.ENEMY_DAMAGE , ya_param.CL14Num)/100.0f;
+			float heal_rate = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.MY_DAMAGE , ya_param.CL14Num)/100.0f;
+			float def_rate = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.ACTION, DSTATUS.DIFFENCE_DAMAGE , ya_param.CL14Num)/100.0f;
 
 			//動く点にも有効なパネルがあるかチェックする
 			float atack_rate_target = -1;
@@ -1060,13 +1060,13 @@ namespace RENSARIA
 				if (tar_po.OrderPanelParams [i].Type != OrderPanelParam.PANEL_TYPE.NO) {
 
 					if (b_check_invalid == false) {
-						float tmp= CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.ENEMY_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
+						float tmp= CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.ENEMY_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
 
 						if (atack_rate_target < tmp) {
 							atack_rate_target = tmp;
 						}
 
-						tmp = CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.MY_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
+						tmp = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.MY_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
 						// The -1 start value means "unset". The first real panel always replaces
 						// it; after that the lowest self-damage rate and the highest defence rate
 						// win. atack_rate_target has no -1 check, so it simply keeps the maximum.
@@ -1074,7 +1074,7 @@ namespace RENSARIA
 							heal_rate_target = tmp;
 						}
 
-						tmp = CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.DIFFENCE_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
+						tmp = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.DIFFENCE_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
 						if (def_rate_target < tmp || def_rate_target == -1) {
 							def_rate_target = tmp;
 						}
@@ -1086,9 +1086,9 @@ namespace RENSARIA
 					if (tar_po.OrderPanelParams [i].CL14Num == 14 ||
 						tar_po.OrderPanelParams [i].CL14Num == 13 ||
 						tar_po.OrderPanelParams [i].CL14Num == 12 ) {
-						atack_rate_target = CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.ENEMY_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
-						heal_rate_target = CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.MY_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
-						def_rate_target = CL14D.GetInt (FORMAT.STATUS, 0, DSTATUS.DIFFENCE_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
+						atack_rate_target = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.ENEMY_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
+						heal_rate_target = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.MY_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
+						def_rate_target = CL14D.GetInt (FORMAT.STATUS, (int)OrderPanelParam.PANEL_TYPE.NAISEI, DSTATUS.DIFFENCE_DAMAGE , tar_po.OrderPanelParams [i].CL14Num)/100.0f;
 						b_check_invalid = true;
 					}
 				}

@@ -90,10 +90,8 @@ namespace RENSARIA
 
         public void Init(int scenario)
         {
-            // The 17 and 18 index the faction table directly, unlike the other lookups here, which
-            // use named columns.
-            Gijyutu = CL14D.GetInt(FORMAT.SEIRYOKU, scenario, 17, DataNum);
-            Majyutu = CL14D.GetInt(FORMAT.SEIRYOKU, scenario, 18, DataNum);
+            Gijyutu = CL14D.GetInt(FORMAT.SEIRYOKU, scenario, DSEIRYOKU.GIJYUTU, DataNum);
+            Majyutu = CL14D.GetInt(FORMAT.SEIRYOKU, scenario, DSEIRYOKU.MAJYUTU, DataNum);
             Koudou = 200;
             // NumMapPoint must be set before Init to take effect. For example, 4 points gives 6 +
             // 12 = 18.
